@@ -1,0 +1,31 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LevelIconController1 : MonoBehaviour {
+	
+	public int level;
+	
+	int n;
+	
+	void Start () {
+		n = PlayerPrefs.GetInt ("CheckpointLevelCompleted", 1);
+	}
+	
+	/// <summary>
+	/// Icons at or below the stored unlocked level are clickable. n is read only in Start, and
+	/// child 1 must always exist.
+	/// </summary>
+	void Update () {
+		if (level <= n) {
+			GetComponent<Button> ().enabled = true;
+			if (transform.childCount > 0)
+			{
+				transform.GetChild (0).gameObject.SetActive (false);
+			}
+			transform.GetChild (1).gameObject.SetActive (true);
+		} else {
+			GetComponent<Button> ().enabled = false;
+			transform.GetChild (1).gameObject.SetActive (false);
+		}
+	}
+}

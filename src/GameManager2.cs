@@ -194,16 +194,14 @@ public class GameManager2 : MonoBehaviour
         
         else if (PlayerPrefs.GetInt("ModeVal", 0) == 2)
         {
-            // ModeVal 2 enables the CheckPointLevel object but still counts children of the
-            // matching level entry, so both arrays must hold the same number of checkpoints per
-            // level for the counter to reach zero correctly.
+            // ModeVal 2 enables the CheckPointLevel object and counts its children.
             switch (n)
             {
                 case 1:
 					print("case 1 m");
                     spawnPoint[0].SetActive(true);
                     CheckPointLevel[0].SetActive(true);
-                    checkPoints.text = level[0].transform.childCount.ToString();
+                    checkPoints.text = CheckPointLevel[0].transform.childCount.ToString();
 
                     finalJeep.SetActive(true);
                     finalJeep.transform.position = spawnPoint[0].transform.position;
@@ -213,7 +211,7 @@ public class GameManager2 : MonoBehaviour
                 case 2:
                     spawnPoint[1].SetActive(true);
                     CheckPointLevel[1].SetActive(true);
-                    checkPoints.text = level[1].transform.childCount.ToString();
+                    checkPoints.text = CheckPointLevel[1].transform.childCount.ToString();
 
                     finalJeep.SetActive(true);
                     finalJeep.transform.position = spawnPoint[1].transform.position;
@@ -223,7 +221,7 @@ public class GameManager2 : MonoBehaviour
                 case 3:
                     spawnPoint[2].SetActive(true);
                     CheckPointLevel[2].SetActive(true);
-                    checkPoints.text = level[2].transform.childCount.ToString();
+                    checkPoints.text = CheckPointLevel[2].transform.childCount.ToString();
 
                     finalJeep.SetActive(true);
                     finalJeep.transform.position = spawnPoint[2].transform.position;
@@ -233,7 +231,7 @@ public class GameManager2 : MonoBehaviour
                 case 4:
                     spawnPoint[3].SetActive(true);
                     CheckPointLevel[3].SetActive(true);
-                    checkPoints.text = level[3].transform.childCount.ToString();
+                    checkPoints.text = CheckPointLevel[3].transform.childCount.ToString();
 
                     finalJeep.SetActive(true);
                     finalJeep.transform.position = spawnPoint[3].transform.position;
@@ -243,7 +241,7 @@ public class GameManager2 : MonoBehaviour
                 case 5:
                     spawnPoint[4].SetActive(true);
                     CheckPointLevel[4].SetActive(true);
-                    checkPoints.text = level[4].transform.childCount.ToString();
+                    checkPoints.text = CheckPointLevel[4].transform.childCount.ToString();
 
                     finalJeep.SetActive(true);
                     finalJeep.transform.position = spawnPoint[4].transform.position;
@@ -253,7 +251,7 @@ public class GameManager2 : MonoBehaviour
                 case 6:
                     spawnPoint[5].SetActive(true);
                     CheckPointLevel[5].SetActive(true);
-                    checkPoints.text = level[5].transform.childCount.ToString();
+                    checkPoints.text = CheckPointLevel[5].transform.childCount.ToString();
 
                     finalJeep.SetActive(true);
                     finalJeep.transform.position = spawnPoint[5].transform.position;
@@ -263,7 +261,7 @@ public class GameManager2 : MonoBehaviour
                 case 7:
                     spawnPoint[6].SetActive(true);
                     CheckPointLevel[6].SetActive(true);
-                    checkPoints.text = level[6].transform.childCount.ToString();
+                    checkPoints.text = CheckPointLevel[6].transform.childCount.ToString();
 
                     finalJeep.SetActive(true);
                     finalJeep.transform.position = spawnPoint[6].transform.position;
@@ -273,7 +271,7 @@ public class GameManager2 : MonoBehaviour
                 case 8:
                     spawnPoint[7].SetActive(true);
                     CheckPointLevel[7].SetActive(true);
-                    checkPoints.text = level[7].transform.childCount.ToString();
+                    checkPoints.text = CheckPointLevel[7].transform.childCount.ToString();
 
                     finalJeep.SetActive(true);
                     finalJeep.transform.position = spawnPoint[7].transform.position;
@@ -283,7 +281,7 @@ public class GameManager2 : MonoBehaviour
                 case 9:
                     spawnPoint[8].SetActive(true);
                     CheckPointLevel[8].SetActive(true);
-                    checkPoints.text = level[8].transform.childCount.ToString();
+                    checkPoints.text = CheckPointLevel[8].transform.childCount.ToString();
 
                     finalJeep.SetActive(true);
                     finalJeep.transform.position = spawnPoint[8].transform.position;
@@ -293,7 +291,7 @@ public class GameManager2 : MonoBehaviour
                 case 10:
                     spawnPoint[9].SetActive(true);
                     CheckPointLevel[9].SetActive(true);
-                    checkPoints.text = level[9].transform.childCount.ToString();
+                    checkPoints.text = CheckPointLevel[9].transform.childCount.ToString();
 
                     finalJeep.SetActive(true);
                     finalJeep.transform.position = spawnPoint[9].transform.position;
@@ -303,7 +301,7 @@ public class GameManager2 : MonoBehaviour
                 case 11:
                     spawnPoint[10].SetActive(true);
                     CheckPointLevel[10].SetActive(true);
-                    checkPoints.text = level[10].transform.childCount.ToString();
+                    checkPoints.text = CheckPointLevel[10].transform.childCount.ToString();
 
                     finalJeep.SetActive(true);
                     finalJeep.transform.position = spawnPoint[10].transform.position;
@@ -313,7 +311,7 @@ public class GameManager2 : MonoBehaviour
                 case 12:
                     spawnPoint[11].SetActive(true);
                     CheckPointLevel[11].SetActive(true);
-                    checkPoints.text = level[11].transform.childCount.ToString();
+                    checkPoints.text = CheckPointLevel[11].transform.childCount.ToString();
 
                     finalJeep.SetActive(true);
                     finalJeep.transform.position = spawnPoint[11].transform.position;

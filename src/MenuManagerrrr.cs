@@ -253,6 +253,7 @@ public class MenuManagerrrr : MonoBehaviour
         levelSelectionPanel.SetActive(false);
         LoadingPanel.SetActive(true);
         PlayerPrefs.SetInt("Level", n);
+        Loadiing.loadScene = "Desert";
     }
 
     public void CloseSettings()
@@ -270,6 +271,7 @@ public class MenuManagerrrr : MonoBehaviour
 
     public void MoreGames()
     {
+        Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Games");
     }
 
     public void RateUs()
@@ -279,6 +281,7 @@ public class MenuManagerrrr : MonoBehaviour
 
     public void militaryAdd()
     {
+        Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.military.game");
     }
 
     public void BuyWeapon(GameObject buyButton)
@@ -322,6 +325,15 @@ public class MenuManagerrrr : MonoBehaviour
     public void ShowRewardedAd()
 
     {
+        if (Advertisement.IsReady("rewardedVideo"))
+        {
+            Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = result => { if (result == ShowResult.Finished) GiveReward(); } });
+        }
+        else if (!corutine)
+        {
+            corutine = true;
+            StartCoroutine(NotAvailAbleText());
+        }
     }
 
     void GiveReward()

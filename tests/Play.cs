@@ -1,0 +1,33 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+/// <summary>Loads a scene of the example with the given saved prefs, as the host does.</summary>
+static class Play
+{
+	public static void Load (string scene, params (string key, object value)[] prefs)
+	{
+		PlayerPrefs.DeleteAll ();
+		foreach ((string key, object value) in prefs)
+		{
+			if (value is int number)
+				PlayerPrefs.SetInt (key, number);
+			else
+				PlayerPrefs.SetString (key, (string)value);
+		}
+		Scenes.Load (scene);
+	}
+
+	public static void Frames (int count, float seconds = 1f / 30f)
+	{
+		for (int i = 0; i < count; i++)
+			Host.Frame (seconds);
+	}
+
+	public static T Find<T> (string name) => GameObject.Find (name).GetComponent<T> ();
+
+	public static GameObject Child (GameObject parent, string name) =>
+		Enumerable.Range (0, parent.transform.childCount).Select (i => parent.transform.GetChild (i).gameObject).First (c => c.name == name);
+}

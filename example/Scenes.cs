@@ -1,6 +1,7 @@
 // The host's part: builds in code the objects that each scene file of the game would hold, named
 // and tagged as the scripts look them up. Art is a blank placeholder.
 using System;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -26,14 +27,14 @@ public static class Scenes
 		return Make (name, parent, active).AddComponent<T> ();
 	}
 
-	// What both level scenes hold; returns the clock, which each scene's own timer script goes on.
-	static GameObject Stage<TGui> (out Stage stage, int levels) where TGui : GUIManager, new()
+	// What both level scenes hold, with their "GameManager"; the clock gets the scene's own timer.
+	static TManager Stage<TGui, TManager> (int levels, out GameObject clock) where TGui : GUIManager, new() where TManager : MonoBehaviour, new()
 	{
-		stage = new Stage ();
-		stage.light = Make<Light> ("Directional Light").gameObject;
-		stage.headLight = Make ("HeadLightButton");
-		stage.day = new Material { name = "DaySkybox" };
-		stage.night = new Material { name = "NightSkybox" };
+		Stage stage = new Stage ();
+		stage.directionalLight = Make<Light> ("Directional Light").gameObject;
+		stage.headLightButton = Make ("HeadLightButton");
+		stage.daySkybox = new Material { name = "DaySkybox" };
+		stage.nightSkybox = new Material { name = "NightSkybox" };
 		Collider ground = Make<Collider> ("Ground");
 		ground.tag = "terrain";
 		ground.center = new Vector3 (0f, -0.5f, 0f);
@@ -41,7 +42,7 @@ public static class Scenes
 		GameObject camera = Make ("Main Camera", null, true, "MainCamera");
 		camera.transform.position = new Vector3 (0f, 3f, -8f);
 		camera.AddComponent<Camera> ();
-		stage.camera = camera.AddComponent<RCCCarCamera> ();
+		stage.target = camera.AddComponent<RCCCarCamera> ();
 		camera.AddComponent<CameraRotation> ().enabled = false;
 		Make<ParticleSystem> ("Flash");
 		ParticleSystem fireWorks = Make<ParticleSystem> ("FireWorks");
@@ -53,20 +54,24 @@ public static class Scenes
 		gui.gameOverPanel = Make ("GameOverPanel", null, false);
 		stage.timer = Make ("TimerPanel");
 		stage.timer.AddComponent<Animator> ().enabled = false;
+		clock = Make ("Clock", stage.timer);
+		clock.AddComponent<Image> ();
 		stage.chkPoint = Make ("CheckPointPanel");
-		stage.counter = Make<Text> ("CheckPoints", stage.chkPoint);
-		stage.jeeps = new GameObject[3];
-		for (int j = 0; j < stage.jeeps.Length; j++)
-			stage.jeeps[j] = Jeep (j);
-		stage.spawnPoints = new GameObject[levels];
+		stage.checkPoints = Make<Text> ("CheckPoints", stage.chkPoint);
+		stage.jeep = new GameObject[3];
+		for (int j = 0; j < stage.jeep.Length; j++)
+			stage.jeep[j] = Jeep (j);
+		stage.spawnPoint = new GameObject[levels];
 		for (int l = 0; l < levels; l++)
 		{
-			stage.spawnPoints[l] = Make ("SpawnPoint" + (l + 1), null, false);
-			stage.spawnPoints[l].transform.position = new Vector3 (200f * l, 0f, 0f);
+			stage.spawnPoint[l] = Make ("SpawnPoint" + (l + 1), null, false);
+			stage.spawnPoint[l].transform.position = new Vector3 (200f * l, 0f, 0f);
 		}
-		GameObject clock = Make ("Clock", stage.timer);
-		clock.AddComponent<Image> ();
-		return clock;
+		TManager manager = Make<TManager> ("GameManager");
+		// The scene file sets the manager's fields of these names.
+		foreach (FieldInfo field in typeof (Stage).GetFields ())
+			typeof (TManager).GetField (field.Name).SetValue (manager, field.GetValue (stage));
+		return manager;
 	}
 
 	static GameObject Jeep (int j)
@@ -118,9 +123,8 @@ public static class Scenes
 
 	static void Checkpoint ()
 	{
-		GameObject clock = Stage<GUIManager> (out Stage stage, 15);
+		GameManager manager = Stage<GUIManager, GameManager> (15, out GameObject clock);
 		clock.AddComponent<Timer> ().timerValue = new float[] { 20f, 20f, 20f, 20f, 20f, 18f, 18f, 18f, 18f, 18f, 16f, 16f, 16f, 16f, 16f };
-		GameManager manager = Make<GameManager> ("GameManager");
 		manager.level = Course ("Level", 15, 3, (point, next, last) =>
 		{
 			Target target = point.AddComponent<Target> ();
@@ -134,23 +138,12 @@ public static class Scenes
 		manager.waterTile1.AddComponent<Collider> ().size = new Vector3 (40f, 1f, 40f);
 		manager.waterTile2 = Make ("WaterTile2");
 		manager.waterTile2.AddComponent<MeshRenderer> ();
-		manager.spawnPoint = stage.spawnPoints;
-		manager.jeep = stage.jeeps;
-		manager.directionalLight = stage.light;
-		manager.headLightButton = stage.headLight;
-		manager.target = stage.camera;
-		manager.timer = stage.timer;
-		manager.daySkybox = stage.day;
-		manager.nightSkybox = stage.night;
-		manager.chkPoint = stage.chkPoint;
-		manager.checkPoints = stage.counter;
 	}
 
 	static void Desert ()
 	{
-		GameObject clock = Stage<GUIManager2> (out Stage stage, 12);
+		GameManager2 manager = Stage<GUIManager2, GameManager2> (12, out GameObject clock);
 		clock.AddComponent<Timer2> ().timerValue = new float[] { 25f, 25f, 25f, 25f, 22f, 22f, 22f, 22f, 20f, 20f, 20f, 20f };
-		GameManager2 manager = Make<GameManager2> ("GameManager");
 		manager.coins = Make<Text> ("Coins");
 		Action<GameObject, GameObject, bool> ring = (point, next, last) =>
 		{
@@ -161,16 +154,6 @@ public static class Scenes
 		};
 		manager.level = Course ("RingLevel", 12, 3, ring);
 		manager.CheckPointLevel = Course ("CheckPointLevel", 12, 4, ring);
-		manager.spawnPoint = stage.spawnPoints;
-		manager.jeep = stage.jeeps;
-		manager.directionalLight = stage.light;
-		manager.headLightButton = stage.headLight;
-		manager.target = stage.camera;
-		manager.timer = stage.timer;
-		manager.daySkybox = stage.day;
-		manager.nightSkybox = stage.night;
-		manager.chkPoint = stage.chkPoint;
-		manager.checkPoints = stage.counter;
 	}
 
 	static void Menu ()
@@ -244,9 +227,9 @@ public static class Scenes
 
 public class Stage
 {
-	public GameObject light, headLight, timer, chkPoint;
-	public GameObject[] jeeps, spawnPoints;
-	public Material day, night;
-	public RCCCarCamera camera;
-	public Text counter;
+	public GameObject directionalLight, headLightButton, timer, chkPoint;
+	public GameObject[] jeep, spawnPoint;
+	public Material daySkybox, nightSkybox;
+	public RCCCarCamera target;
+	public Text checkPoints;
 }

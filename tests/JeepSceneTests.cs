@@ -75,10 +75,7 @@ public class JeepSceneTests
 		Host.Send (points[2], "OnTriggerEnter", body);
 		GUIManager gui = Object.FindObjectOfType<GUIManager> ();
 		Assert.Equal ("0", manager.checkPoints.text);
-		Assert.True (GameObject.FindGameObjectWithTag ("FireWork").GetComponent<ParticleSystem> ().enableEmission);
-		Assert.False (Object.FindObjectOfType<car> ().controlled);
-		Assert.True (Camera.main.GetComponent<CameraRotation> ().enabled);
-		Assert.True (gui.levelCompletePanel.activeSelf);
+		Play.AssertEnded (gui.levelCompletePanel, true);
 		Assert.Equal (4, PlayerPrefs.GetInt ("CheckpointLevelCompleted"));
 	}
 
@@ -105,9 +102,7 @@ public class JeepSceneTests
 		Play.Frames (30 * 11);
 		GUIManager gui = Object.FindObjectOfType<GUIManager> ();
 		Assert.Equal (0f, clock.fillAmount);
-		Assert.False (drive.controlled);
-		Assert.True (Camera.main.GetComponent<CameraRotation> ().enabled);
-		Assert.True (gui.timeOverPanel.activeSelf);
+		Play.AssertEnded (gui.timeOverPanel, false);
 
 		gui.timeOverPanel.SetActive (false);
 		drive.controlled = true;

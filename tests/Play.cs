@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
@@ -14,6 +15,8 @@ static class Play
 		{
 			if (value is int number)
 				PlayerPrefs.SetInt (key, number);
+			else if (value is float fraction)
+				PlayerPrefs.SetFloat (key, fraction);
 			else
 				PlayerPrefs.SetString (key, (string)value);
 		}
@@ -30,4 +33,13 @@ static class Play
 
 	public static GameObject Child (GameObject parent, string name) =>
 		Enumerable.Range (0, parent.transform.childCount).Select (i => parent.transform.GetChild (i).gameObject).First (c => c.name == name);
+
+	/// <summary>A run's end: control taken from the car, the camera orbiting, the panel shown.</summary>
+	public static void AssertEnded (GameObject panel, bool fireworks)
+	{
+		Assert.Equal (fireworks, GameObject.FindGameObjectWithTag ("FireWork").GetComponent<ParticleSystem> ().enableEmission);
+		Assert.False (Object.FindObjectOfType<car> ().controlled);
+		Assert.True (Camera.main.GetComponent<CameraRotation> ().enabled);
+		Assert.True (panel.activeSelf);
+	}
 }

@@ -39,11 +39,6 @@ static class Player
 		said = what;
 	}
 
-	static GameObject Child (GameObject parent, string name)
-	{
-		return Enumerable.Range (0, parent.transform.childCount).Select (i => parent.transform.GetChild (i).gameObject).First (c => c.name == name);
-	}
-
 	static string Shown (GameObject[] objects) => string.Join (" ", objects.Where (o => o.activeSelf).Select (o => o.name));
 
 	// Presses, in turn, the buttons a player would; returns the scene that the menu then loads.
@@ -61,19 +56,19 @@ static class Player
 		}
 		menu.Play ();
 		Say ($"Play: guns shown {Shown (menu.guns)}");
-		GameObject first = Child (menu.weaponsPanel, "1"), second = Child (menu.weaponsPanel, "2");
+		GameObject first = Scenes.Child (menu.weaponsPanel, "1"), second = Scenes.Child (menu.weaponsPanel, "2");
 		menu.thisWeapon (first);
 		menu.NextWeapon (second);
-		Say ($"next weapon: guns shown {Shown (menu.guns)}, price {Child (Child (second, "GunPrice"), "Price").GetComponent<Text> ().text}");
-		menu.BuyWeapon (Child (second, "Buy"));
+		Say ($"next weapon: guns shown {Shown (menu.guns)}, price {Scenes.Child (Scenes.Child (second, "GunPrice"), "Price").GetComponent<Text> ().text}");
+		menu.BuyWeapon (Scenes.Child (second, "Buy"));
 		Say ($"buy: low balance shown {menu.UnsuffiecentBalance.gameObject.activeSelf}, coins {menu.coins.text}");
 		menu.BonusButton ();
 		menu.RewardedVideo ();
 		Say ($"bonus, rewarded video: coins {menu.coins.text}");
 		menu.CloseBonusPanel ();
-		menu.BuyWeapon (Child (second, "Buy"));
+		menu.BuyWeapon (Scenes.Child (second, "Buy"));
 		Say ($"buy: bought {menu.PurchaseSuccesfully.gameObject.activeSelf}, coins {menu.coins.text}, weapon 2 {PlayerPrefs.GetString ("2")}");
-		menu.SelectWeapon (Child (second, "Select"));
+		menu.SelectWeapon (Scenes.Child (second, "Select"));
 		Say ($"select: Gun {PlayerPrefs.GetInt ("Gun")}, level selection shown {menu.levelSelectionPanel.activeSelf}");
 		menu.Settings ();
 		menu.Fantastic_Toogle.isOn = true;
@@ -92,7 +87,7 @@ static class Player
 		for (int f = 0; f < 120; f++)
 			Host.Frame ();
 		Say ($"showroom: garage yaw {Object.FindObjectOfType<GaradgeRotation> ().transform.eulerAngles.y:0}, jeep yaw {Object.FindObjectOfType<JeepRotation> ().transform.eulerAngles.y:0}");
-		GameObject[] buttons = Enumerable.Range (0, menu.levelSelectionPanel.transform.childCount).Select (i => menu.levelSelectionPanel.transform.GetChild (i).gameObject).ToArray ();
+		GameObject[] buttons = Scenes.Children (menu.levelSelectionPanel);
 		Say ("level buttons open: " + string.Join (", ", new[] { "Circle", "Checkpoint", "Desert" }.Select (row => $"{row} {buttons.Count (b => b.name.StartsWith (row) && b.GetComponent<Button> ().enabled)}")));
 		menu.PlayLevel (1);
 		for (int f = 0; f < 2000 && Application.levelToLoad == null; f++)

@@ -1,6 +1,7 @@
 // The host's part: builds in code the objects that each scene file of the game would hold, named
 // and tagged as the scripts look them up. Art is a blank placeholder.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -13,6 +14,11 @@ public static class Scenes
 	{
 		Host.Load (scene == "Menu" ? Menu : scene == "Checkpoint" ? Checkpoint : (Action)Desert);
 	}
+
+	public static GameObject[] Children (GameObject parent) =>
+		Enumerable.Range (0, parent.transform.childCount).Select (i => parent.transform.GetChild (i).gameObject).ToArray ();
+
+	public static GameObject Child (GameObject parent, string name) => Children (parent).First (c => c.name == name);
 
 	static GameObject Make (string name, GameObject parent = null, bool active = true, string tag = "Untagged")
 	{

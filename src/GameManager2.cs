@@ -194,7 +194,6 @@ public class GameManager2 : MonoBehaviour
         
         else if (PlayerPrefs.GetInt("ModeVal", 0) == 2)
         {
-            // ModeVal 2 enables the CheckPointLevel object and counts its children.
             switch (n)
             {
                 case 1:

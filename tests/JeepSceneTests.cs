@@ -175,7 +175,7 @@ public class JeepSceneTests
 		Timed (1);
 		car drive = Object.FindObjectOfType<car> ();
 		WheelCollider wc = drive.rearWheels[0];
-		Transform wheel = Play.Child (drive.gameObject, "Wheel3").transform, suspension = Play.Child (drive.gameObject, "Suspension3").transform;
+		Transform wheel = Scenes.Child (drive.gameObject, "Wheel3").transform, suspension = Scenes.Child (drive.gameObject, "Suspension3").transform;
 		ParticleSystem dust = wc.GetComponent<WheelSmoke> ().dustSmoke;
 		dust.enableEmission = false;
 		wc.rpm = 500f;

@@ -35,9 +35,9 @@ public class MenuTests
 		foreach ((string row, int open) in new[] { ("Circle", 2), ("Checkpoint", 5) })
 		{
 			Assert.True (Play.Find<Button> (row + open).enabled);
-			Assert.True (Play.Child (GameObject.Find (row + open), "Unlocked").activeSelf);
+			Assert.True (Scenes.Child (GameObject.Find (row + open), "Unlocked").activeSelf);
 			Assert.False (Play.Find<Button> (row + (open + 1)).enabled);
-			Assert.False (Play.Child (GameObject.Find (row + (open + 1)), "Unlocked").activeSelf);
+			Assert.False (Scenes.Child (GameObject.Find (row + (open + 1)), "Unlocked").activeSelf);
 		}
 		Assert.True (Play.Find<Button> ("Desert3").enabled);
 		Assert.Equal ("Unlocked", Play.Find<Button> ("Desert3").image.sprite.name);
@@ -101,29 +101,29 @@ public class MenuTests
 		MenuManagerrrr menu = Load (("Coins", 700));
 		menu.Play ();
 		Assert.True (menu.guns[0].activeSelf);
-		GameObject first = Play.Child (menu.weaponsPanel, "1"), third = Play.Child (menu.weaponsPanel, "3");
+		GameObject first = Scenes.Child (menu.weaponsPanel, "1"), third = Scenes.Child (menu.weaponsPanel, "3");
 		menu.thisWeapon (first);
 		menu.NextWeapon (third);
 		Assert.True (menu.guns[2].activeSelf && !menu.guns[0].activeSelf);
 
-		menu.BuyWeapon (Play.Child (third, "Buy"));
+		menu.BuyWeapon (Scenes.Child (third, "Buy"));
 		Assert.True (menu.UnsuffiecentBalance.gameObject.activeSelf);
 		Assert.Equal (700, PlayerPrefs.GetInt ("Coins"));
 		Assert.Equal ("", PlayerPrefs.GetString ("3"));
 
 		PlayerPrefs.SetInt ("Coins", 1000);
-		menu.BuyWeapon (Play.Child (third, "Buy"));
+		menu.BuyWeapon (Scenes.Child (third, "Buy"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("Coins"));
 		Assert.Equal ("0", menu.coins.text);
 		Assert.Equal ("Unlocked", PlayerPrefs.GetString ("3"));
-		Assert.True (Play.Child (third, "Select").GetComponent<Image> ().enabled);
-		Assert.False (Play.Child (third, "GunPrice").activeSelf);
+		Assert.True (Scenes.Child (third, "Select").GetComponent<Image> ().enabled);
+		Assert.False (Scenes.Child (third, "GunPrice").activeSelf);
 
 		menu.DeactivateMenu (menu.weaponsPanel);
 		Assert.False (menu.guns[2].activeSelf || menu.weaponsPanel.activeSelf);
 		menu.ActivateMenu (menu.weaponsPanel);
 		Assert.True (menu.guns[2].activeSelf);
-		menu.SelectWeapon (Play.Child (third, "Select"));
+		menu.SelectWeapon (Scenes.Child (third, "Select"));
 		Assert.Equal (3, PlayerPrefs.GetInt ("Gun"));
 		Assert.True (menu.levelSelectionPanel.activeSelf);
 		Assert.False (menu.weaponsPanel.activeSelf || menu.guns[2].activeSelf);

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -30,9 +29,6 @@ static class Play
 	}
 
 	public static T Find<T> (string name) => GameObject.Find (name).GetComponent<T> ();
-
-	public static GameObject Child (GameObject parent, string name) =>
-		Enumerable.Range (0, parent.transform.childCount).Select (i => parent.transform.GetChild (i).gameObject).First (c => c.name == name);
 
 	/// <summary>A run's end: control taken from the car, the camera orbiting, the panel shown.</summary>
 	public static void AssertEnded (GameObject panel, bool fireworks)

@@ -27,8 +27,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public static Camera main => Host.objects.Where (g => g.tag == "MainCamera" && g.activeInHierarchy)
-			.Select (g => g.GetComponent<Camera> ()).FirstOrDefault (c => c != null && c.enabled);
+		public static Camera main => Host.Active<Camera> ().FirstOrDefault (c => c.tag == "MainCamera" && c.enabled);
 	}
 
 	public class Animator : Behaviour
@@ -96,7 +95,7 @@ namespace UnityEngine
 		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = new RaycastHit { distance = float.MaxValue };
-			foreach (Collider box in Host.objects.Where (g => g.activeInHierarchy).SelectMany (g => g.components).OfType<Collider> ())
+			foreach (Collider box in Host.Active<Collider> ())
 			{
 				if (box is WheelCollider)
 					continue;

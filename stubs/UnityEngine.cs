@@ -36,7 +36,7 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T> () where T : Object
 		{
-			return Host.objects.Where (g => g.activeInHierarchy).SelectMany (g => g.components).OfType<T> ().FirstOrDefault ();
+			return Host.Active<T> ().FirstOrDefault ();
 		}
 
 		internal virtual void Remove ()
@@ -251,6 +251,9 @@ namespace UnityEngine
 				Host.Wake (root);
 		}
 
+		/// <summary>The components of type T on the active objects, in the scene's order.</summary>
+		internal static IEnumerable<T> Active<T> () => objects.Where (g => g.activeInHierarchy).SelectMany (g => g.components).OfType<T> ();
+
 		internal static void Wake (GameObject root)
 		{
 			if (!root.activeInHierarchy)
@@ -275,7 +278,7 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
-			List<Behaviour> behaviours = objects.SelectMany (g => g.components).OfType<Behaviour> ().Where (b => b.running).ToList ();
+			List<Behaviour> behaviours = Active<Behaviour> ().Where (b => b.running).ToList ();
 			foreach (Behaviour behaviour in behaviours.Where (b => !b.started))
 			{
 				behaviour.started = true;

@@ -54,10 +54,7 @@ public class DesertSceneTests
 		Host.Send (rings[0], "OnTriggerExit", body);
 		Assert.False (rings[0].activeSelf);
 
-		Play.Frames (1);
-		Host.Send (rings[1], "OnTriggerEnter", body);
-		Play.Frames (1);
-		Host.Send (rings[2], "OnTriggerEnter", body);
+		Play.Enter (body, rings[1], rings[2]);
 		GUIManager2 gui = Object.FindObjectOfType<GUIManager2> ();
 		Assert.Equal ("0", manager.checkPoints.text);
 		Assert.Equal (220, PlayerPrefs.GetInt ("Coins"));

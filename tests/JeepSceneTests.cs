@@ -69,10 +69,7 @@ public class JeepSceneTests
 		Play.Frames (31);
 		Assert.Null (GameObject.Find ("Flash(Clone)"));
 
-		Play.Frames (1);
-		Host.Send (points[1], "OnTriggerEnter", body);
-		Play.Frames (1);
-		Host.Send (points[2], "OnTriggerEnter", body);
+		Play.Enter (body, points[1], points[2]);
 		GUIManager gui = Object.FindObjectOfType<GUIManager> ();
 		Assert.Equal ("0", manager.checkPoints.text);
 		Play.AssertEnded (gui.levelCompletePanel, true);

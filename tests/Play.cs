@@ -28,6 +28,16 @@ static class Play
 			Host.Frame (seconds);
 	}
 
+	/// <summary>Drives into each point in turn, a frame apart, as physics sends the trigger.</summary>
+	public static void Enter (Collider body, params GameObject[] points)
+	{
+		foreach (GameObject point in points)
+		{
+			Frames (1);
+			Host.Send (point, "OnTriggerEnter", body);
+		}
+	}
+
 	public static T Find<T> (string name) => GameObject.Find (name).GetComponent<T> ();
 
 	/// <summary>A run's end: control taken from the car, the camera orbiting, the panel shown.</summary>

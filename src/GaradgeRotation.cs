@@ -9,12 +9,12 @@ public class GaradgeRotation : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each frame the yaw moves 2% of the remaining gap toward -rotationValue, so turn speed
-	/// depends on frame rate.
+	/// Each frame the yaw moves 2% of the remaining gap toward -rotationValue the short way
+	/// round, so turn speed depends on frame rate.
 	/// </summary>
 	void Update () {
-		transform.eulerAngles = Vector3.Lerp (transform.eulerAngles, new Vector3
-		                                      (transform.eulerAngles.x, -rotationValue, transform.eulerAngles.z), 0.02f);
+		transform.eulerAngles = new Vector3 (transform.eulerAngles.x,
+		                                      Mathf.LerpAngle (transform.eulerAngles.y, -rotationValue, 0.02f), transform.eulerAngles.z);
 	}
 
 	/// <summary>

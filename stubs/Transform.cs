@@ -166,6 +166,13 @@ namespace UnityEngine
 		public static float Clamp01 (float value) => Math.Clamp (value, 0f, 1f);
 
 		public static float Lerp (float a, float b, float t) => a + (b - a) * Clamp01 (t);
+
+		// Blends angles in degrees across the short way round 0/360.
+		public static float LerpAngle (float a, float b, float t)
+		{
+			float gap = ((b - a) % 360f + 540f) % 360f - 180f;
+			return a + gap * Clamp01 (t);
+		}
 	}
 
 	public static class Time

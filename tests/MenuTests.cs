@@ -23,7 +23,10 @@ public class MenuTests
 		Assert.Equal (-30f, garage.rotationValue);
 		Play.Frames (400);
 		Assert.Equal (30f, garage.transform.eulerAngles.y, 1);
-		Assert.Equal (0.6f * 401 % 360f, Object.FindObjectOfType<JeepRotation> ().transform.eulerAngles.y, 1);
+		garage.PrevVehicle (60f);
+		Play.Frames (400);
+		Assert.Equal (330f, garage.transform.eulerAngles.y, 1);
+		Assert.Equal (0.6f * 801 % 360f, Object.FindObjectOfType<JeepRotation> ().transform.eulerAngles.y, 1);
 	}
 
 	[Fact]

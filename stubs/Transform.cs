@@ -94,12 +94,6 @@ namespace UnityEngine
 		public static Vector3 operator - (Vector3 a) => new Vector3 (-a.x, -a.y, -a.z);
 		public static Vector3 operator * (Vector3 a, float d) => new Vector3 (a.x * d, a.y * d, a.z * d);
 
-		public static Vector3 Lerp (Vector3 a, Vector3 b, float t)
-		{
-			t = Mathf.Clamp01 (t);
-			return a + (b - a) * t;
-		}
-
 		public override string ToString () => $"({x:0.0}, {y:0.0}, {z:0.0})";
 	}
 

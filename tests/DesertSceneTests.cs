@@ -43,7 +43,7 @@ public class DesertSceneTests
 	{
 		GameManager2 manager = Load (1, 2);
 		Collider body = Object.FindObjectOfType<car> ().transform.GetChild (0).GetComponent<Collider> ();
-		GameObject[] rings = { manager.level[1].transform.GetChild (0).gameObject, manager.level[1].transform.GetChild (1).gameObject, manager.level[1].transform.GetChild (2).gameObject };
+		GameObject[] rings = Scenes.Children (manager.level[1]);
 
 		Host.Send (rings[0], "OnTriggerEnter", body);
 		Host.Send (rings[0], "OnTriggerEnter", body);

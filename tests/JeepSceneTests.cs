@@ -57,7 +57,7 @@ public class JeepSceneTests
 	public void CheckpointsCountDownAndTheFinalOneCompletesTheLevel ()
 	{
 		(GameManager manager, Collider body) = Timed (3);
-		GameObject[] points = { manager.level[2].transform.GetChild (0).gameObject, manager.level[2].transform.GetChild (1).gameObject, manager.level[2].transform.GetChild (2).gameObject };
+		GameObject[] points = Scenes.Children (manager.level[2]);
 
 		Host.Send (points[0], "OnTriggerEnter", Object.FindObjectOfType<car> ().transform.GetChild (1).GetComponent<Collider> ());
 		Assert.Equal ("3", manager.checkPoints.text);

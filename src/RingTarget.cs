@@ -32,9 +32,9 @@ public class RingTarget : MonoBehaviour {
 				PlayerPrefs.SetInt ("Coins", PlayerPrefs.GetInt ("Coins", 0) + 60);
 				coinsText.text = PlayerPrefs.GetInt ("Coins", 0).ToString ();
 			}
-				ParticleSystem a;
-				a = (ParticleSystem)Instantiate (flash, transform.position, col.gameObject.transform.rotation);
-				Destroy (a.gameObject, 1f);
+				ParticleSystem flashCopy;
+				flashCopy = Instantiate (flash, transform.position, col.gameObject.transform.rotation);
+				Destroy (flashCopy.gameObject, 1f);
 	
 				if (!finalPoint) {
 			// The next ring appears on entry, but this ring stays active until the player exits

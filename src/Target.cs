@@ -32,9 +32,9 @@ public class Target : MonoBehaviour {
 				GameObject.Find ("GameManager").GetComponent<GameManager> ().CheckPointDeduction ();
 				once = true;
 			}
-			ParticleSystem a;
-			a = (ParticleSystem)Instantiate (flash, transform.position, col.gameObject.transform.rotation);
-			Destroy (a.gameObject, 1f);
+			ParticleSystem flashCopy;
+			flashCopy = Instantiate (flash, transform.position, col.gameObject.transform.rotation);
+			Destroy (flashCopy.gameObject, 1f);
 
 			if (!finalPoint) {
 				gameObject.SetActive (false);

@@ -18,15 +18,15 @@ namespace UnityEngine
 
 		public static implicit operator bool (Object o) => (object)o != null && !o.destroyed;
 
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject source = original as GameObject ?? (original as Component).gameObject;
 			GameObject copy = source.Clone (null);
 			copy.name = source.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			Host.Wake (copy);
-			return original is GameObject ? copy : copy.components[source.components.IndexOf ((Component)original)];
+			return (T)(original is GameObject ? copy : (Object)copy.components[source.components.IndexOf (original as Component)]);
 		}
 
 		public static void Destroy (Object obj, float t = 0f)

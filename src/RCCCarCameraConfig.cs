@@ -13,7 +13,7 @@ public class RCCCarCameraConfig : MonoBehaviour {
 
 		Camera myCamera = Camera.main;
 
-		if(!(Object)myCamera)
+		if(!myCamera)
 			return;
 		
 		if(myCamera.GetComponent<RCCCarCamera>()){

@@ -24,7 +24,7 @@ public class MenuManagerrrr : MonoBehaviour
     public GameObject GunsParents;
     public GameObject notAvailableTxt;
 
-    public UnityEngine.UI.Slider Music;
+    public Slider Music;
     public AudioSource MusicMain;
 
     public Toggle Fasest_Toogle, Fast_Toogle, Good_Toogle, Beautiful_Toogle, Fantastic_Toogle;
@@ -158,7 +158,7 @@ public class MenuManagerrrr : MonoBehaviour
         {
             // The child's position picks the gun, not its name. Because of this, guns must be in
             // the same order as the children of the weapons panel.
-            if (weaponsPanel.transform.GetChild(i).name.ToCharArray().Length == 1 && weaponsPanel.transform.GetChild(i).gameObject.activeSelf == true)
+            if (weaponsPanel.transform.GetChild(i).name.Length == 1 && weaponsPanel.transform.GetChild(i).gameObject.activeSelf == true)
             {
                 guns[i].SetActive(true);
             }
@@ -239,7 +239,7 @@ public class MenuManagerrrr : MonoBehaviour
         {
             for(int i = 0; i < weaponsPanel.transform.childCount; i ++)
             {
-                if(weaponsPanel.transform.GetChild(i).name.ToCharArray().Length == 1 && weaponsPanel.transform.GetChild(i).gameObject.activeSelf == true)
+                if(weaponsPanel.transform.GetChild(i).name.Length == 1 && weaponsPanel.transform.GetChild(i).gameObject.activeSelf == true)
                 {
                     guns[i].SetActive(true);
                 }

@@ -33,7 +33,7 @@ public class MenuManagerrrr : MonoBehaviour
 
     bool music;
 
-    bool corutine;
+    bool notAvailableShown;
 
     int qualityLevel;
 
@@ -50,7 +50,7 @@ public class MenuManagerrrr : MonoBehaviour
         Time.timeScale = 1f;
         music = true;
 
-        corutine = false;
+        notAvailableShown = false;
 
         // An unknown or missing "Quality" value falls through to Good (level 3). Quality level 2
         // is never used.
@@ -266,7 +266,7 @@ public class MenuManagerrrr : MonoBehaviour
     {
         BonusPanel.GetComponent<Animator>().SetBool("PauseMenuOff", true);
         GunsParents.SetActive(true);
-        corutine = false;
+        notAvailableShown = false;
     }
 
     public void MoreGames()
@@ -329,10 +329,10 @@ public class MenuManagerrrr : MonoBehaviour
         {
             Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = result => { if (result == ShowResult.Finished) GiveReward(); } });
         }
-        else if (!corutine)
+        else if (!notAvailableShown)
         {
-            corutine = true;
-            StartCoroutine(NotAvailAbleText());
+            notAvailableShown = true;
+            StartCoroutine(NotAvailableText());
         }
     }
 
@@ -346,7 +346,7 @@ public class MenuManagerrrr : MonoBehaviour
     /// <summary>
     /// Blinks the text four times, 1 s on and 0.5 s off, for 5.5 s in scaled time.
     /// </summary>
-    IEnumerator NotAvailAbleText()
+    IEnumerator NotAvailableText()
     {
         notAvailableTxt.SetActive(true);
         yield return new WaitForSeconds(1);

@@ -34,7 +34,7 @@ public class GameManager : MonoBehaviour
 
 	public Text checkPoints;
 	int cp;
-	int n;
+	int levelNumber;
 
 	string dLight;
 	
@@ -46,7 +46,7 @@ public class GameManager : MonoBehaviour
 
 		// The level number is 1-based. level[] and spawnPoint[] must be ordered so that entry n-1
 		// belongs to level n.
-		n = PlayerPrefs.GetInt ("StartJeepLevel", 1);
+		levelNumber = PlayerPrefs.GetInt ("StartJeepLevel", 1);
 
 		dLight = PlayerPrefs.GetString ("DirectionalLight", "On");
 
@@ -72,7 +72,7 @@ public class GameManager : MonoBehaviour
 		{
 			// A level number outside 1..15 matches no case, so no level, spawn point or jeep is
 			// activated.
-			switch (n)
+			switch (levelNumber)
 			{
 				
 			case 1: 

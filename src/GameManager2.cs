@@ -18,7 +18,7 @@ public class GameManager2 : MonoBehaviour
     public GameObject headLightButton;
     public RCCCarCamera target;
     int cp;
-    int n, m;
+    int levelNumber, m;
     public GameObject timer;
     public Material daySkybox, nightSkybox;
     public GameObject chkPoint;
@@ -39,7 +39,7 @@ public class GameManager2 : MonoBehaviour
 
         // "StartJeepDesertLevel" is 1-based: level 3 maps to index 2 of spawnPoint, level,
         // CheckPointLevel and the timer values.
-        n = PlayerPrefs.GetInt("StartJeepDesertLevel", 1);
+        levelNumber = PlayerPrefs.GetInt("StartJeepDesertLevel", 1);
 
         dLight = PlayerPrefs.GetString("DirectionalLight", "On");
 
@@ -63,7 +63,7 @@ public class GameManager2 : MonoBehaviour
         {
             // A level outside 1 to 12 matches no case, leaving the jeep inactive and no level or
             // spawn point enabled.
-            switch (n)
+            switch (levelNumber)
             {
                 case 1:
                     spawnPoint[0].SetActive(true);
@@ -194,7 +194,7 @@ public class GameManager2 : MonoBehaviour
         
         else if (PlayerPrefs.GetInt("ModeVal", 0) == 2)
         {
-            switch (n)
+            switch (levelNumber)
             {
                 case 1:
 					print("case 1 m");

@@ -5,18 +5,18 @@ public class LevelIconController : MonoBehaviour {
 
 	public int level;
 
-	int n;
+	int unlockedLevel;
 
 	void Start () {
-		n = PlayerPrefs.GetInt ("CircleLevelCompleted", 1);
+		unlockedLevel = PlayerPrefs.GetInt ("CircleLevelCompleted", 1);
 	}
 
 	/// <summary>
-	/// Icons at or below the stored unlocked level are clickable. n is read only in Start, and
-	/// child 1 must always exist.
+	/// Icons at or below the stored unlocked level are clickable. unlockedLevel is read only in
+	/// Start, and child 1 must always exist.
 	/// </summary>
 	void Update () {
-		if (level <= n) {
+		if (level <= unlockedLevel) {
 			GetComponent<Button> ().enabled = true;
 			if (transform.childCount > 0)
 			{

@@ -11,12 +11,12 @@ public class LevelIconController2 : MonoBehaviour {
 	public Sprite lockImage;
 	public Sprite unLockImage;
 
-	int n;
+	int unlockedLevel;
 
 	void Start () {
-		n =  PlayerPrefs.GetInt("JeepDesertLevelCompleted", 1);
+		unlockedLevel =  PlayerPrefs.GetInt("JeepDesertLevelCompleted", 1);
 
-		if (level <= n) {
+		if (level <= unlockedLevel) {
 			// Disabling the Button component blocks clicks while the sprite shows the locked
 			// state.
 			gameObject.GetComponent<Button> ().enabled = true;

@@ -7,7 +7,7 @@ public class Timer : MonoBehaviour {
 
 	Image clock;
 
-	int n;
+	int level;
 
 	float tValue;
 
@@ -17,10 +17,10 @@ public class Timer : MonoBehaviour {
 
 	void Start () {
 		clock = GetComponent<Image> ();
-		n = PlayerPrefs.GetInt ("StartJeepLevel", 1);
+		level = PlayerPrefs.GetInt ("StartJeepLevel", 1);
 		// There is one timerValue per level. For example, 20 gives a drain of 0.02 fill per
 		// second, so a full clock empties in 50 s.
-		tValue = timerValue [n-1]/1000f;
+		tValue = timerValue [level-1]/1000f;
 		playerCar = GameObject.FindGameObjectWithTag ("PlayerCar");
 		once = false;
 	}

@@ -6,7 +6,7 @@ public class Timer2 : MonoBehaviour
 
     private Image clock;
     public float[] timerValue;
-    int n;
+    int level;
 
     float tValue;
 
@@ -17,10 +17,10 @@ public class Timer2 : MonoBehaviour
     void Start()
     {
         clock = GetComponent<Image>();
-        n = PlayerPrefs.GetInt("StartJeepDesertLevel", 1);
+        level = PlayerPrefs.GetInt("StartJeepDesertLevel", 1);
         // The stored value is divided by 1000 to give a drain rate per second; for example 50
         // gives 0.05, emptying a full clock in about 20 seconds.
-        tValue = timerValue[n - 1] / 1000;
+        tValue = timerValue[level - 1] / 1000;
 
 
         playerCar = GameObject.FindGameObjectWithTag("PlayerCar");

@@ -187,11 +187,11 @@ public class MenuManagerrrr : MonoBehaviour
         
     }
 
-    public void thisWeapon(GameObject th)
+    public void thisWeapon(GameObject current)
     {
         bClick.Play();
-        guns[int.Parse(th.name) - 1].SetActive(false);
-        th.SetActive(false);
+        guns[int.Parse(current.name) - 1].SetActive(false);
+        current.SetActive(false);
     }
 
     public void PrevWeapon(GameObject prev)

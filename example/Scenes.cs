@@ -176,7 +176,7 @@ public static class Scenes
 		menu.notAvailableTxt = Make ("NotAvailable", menu.BonusPanel, false);
 		menu.LoadingPanel = Make ("Loading", null, false);
 		Loadiing loading = menu.LoadingPanel.AddComponent<Loadiing> ();
-		loading.loading = Make<UnityEngine.UI.Slider> ("LoadingBar", menu.LoadingPanel);
+		loading.loading = Make<Slider> ("LoadingBar", menu.LoadingPanel);
 		menu.coins = Make<Text> ("Coins");
 		menu.UnsuffiecentBalance = Make<Text> ("LowBalance", null, false);
 		menu.PurchaseSuccesfully = Make<Text> ("PurchaseSuccessful", null, false);
@@ -195,7 +195,7 @@ public static class Scenes
 			}
 		}
 		menu.selectbutton = Make<Button> ("SelectButton");
-		menu.Music = Make<UnityEngine.UI.Slider> ("MusicSlider", menu.settingsPanel);
+		menu.Music = Make<Slider> ("MusicSlider", menu.settingsPanel);
 		menu.MusicMain = Make<AudioSource> ("Music");
 		menu.Fasest_Toogle = Make<Toggle> ("Fastest", menu.settingsPanel);
 		menu.Fast_Toogle = Make<Toggle> ("Fast", menu.settingsPanel);
